@@ -1,0 +1,7 @@
+using System.Windows;
+
+
+namespace WpfDirectoryTreeApp {
+  public partial class App : Application {
+  }
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace WpfFileCtrl
+{
+  /// <summary>
+  /// FileControl.xaml の相互作用ロジック
+  /// </summary>
+  public partial class FileControl : UserControl
+  {
+    public FileControl()
+    {
+      InitializeComponent();
+      // vm is null when the DataContext is not a FileViewModel.
+      FileViewModel vm = DataContext as FileViewModel;
+    }
+  }
+}
