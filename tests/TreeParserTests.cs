@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TreeBuilderLib;
@@ -68,6 +69,25 @@ namespace Tests
 
             Assert.True(item.IsFile);
             Assert.Empty(item.LstSubItem);
+        }
+
+        static IEnumerable<StorageItem> Flatten(IEnumerable<StorageItem> items)
+        {
+            return items.SelectMany(item => new[] { item }.Concat(Flatten(item.LstSubItem)));
+        }
+
+        [Fact]
+        public void Parse_JoinsOnlyEachItemsOwnAncestors()
+        {
+            string xml = "<si n=\"A\" f=\"n\"><si n=\"B\" f=\"n\"><si n=\"C\" f=\"n\"/></si>"
+                + "<si n=\"D\" f=\"n\"><si n=\"E\" f=\"y\"/></si></si>"
+                + "<si n=\"G\" f=\"n\"><si n=\"H\" f=\"y\"/></si>";
+
+            var items = Flatten(new TreeParser().Parse(xml))
+                .Select(item => (item.Path.Replace(Path.DirectorySeparatorChar, '/'), item.IsFile));
+
+            Assert.Equal(new[] { ("A", false), ("A/B", false), ("A/B/C", false), ("A/D", false),
+                ("A/D/E", true), ("G", false), ("G/H", true) }, items);
         }
     }
 }

@@ -58,12 +58,12 @@ namespace TreeBuilderLib
             if (depth > 0)
             {
                 // Overwrites the name at this depth; deeper entries left from an earlier sibling
-                // stay in the dictionary and are still joined below.
+                // stay in the dictionary but are not joined below.
                 dctPath[depth] = GetAttrValue(item, "n");
 
-                // Builds the prefix from every stored level, each followed by a separator, e.g.
-                // levels "C:" and "Users" give "C:\Users\".
-                foreach (int key in dctPath.Keys)
+                // Builds the prefix from levels 1 to the current depth, each followed by a
+                // separator, e.g. levels "C:" and "Users" give "C:\Users\".
+                for (int key = 1; key <= depth; key++)
                 {
                     path += dctPath[key] + Path.DirectorySeparatorChar;
                 }
