@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace WpfTreeCtrl
 {
@@ -13,6 +15,16 @@ namespace WpfTreeCtrl
 		public TreeControl()
 		{
 			InitializeComponent();
+		}
+
+		private void trvDir_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+		{
+			((TreeViewModel)DataContext).CmdSelectedItemChanged.Execute(e.NewValue);
+		}
+
+		private void trvDir_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+		{
+			((TreeViewModel)DataContext).CmdMouseDoubleClick.Execute(trvDir.SelectedItem);
 		}
 	}
 }
