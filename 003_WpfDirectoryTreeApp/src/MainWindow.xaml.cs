@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -30,6 +31,11 @@ namespace WpfDirectoryTreeApp {
 
     private void Exit_Click(object sender, RoutedEventArgs e) {
       Close();
+    }
+
+
+    private void Window_Closing(object sender, CancelEventArgs e) {
+      _vm.CmdClosing.Execute(null);
     }
 
 
