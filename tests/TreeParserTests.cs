@@ -70,7 +70,11 @@ namespace Tests
             Assert.True(item.IsFile);
             Assert.Empty(item.LstSubItem);
         }
+    }
 
+    // Parse works on text alone, so these cases need no folder on disk.
+    public class TreeParserParseTests
+    {
         static IEnumerable<StorageItem> Flatten(IEnumerable<StorageItem> items)
         {
             return items.SelectMany(item => new[] { item }.Concat(Flatten(item.LstSubItem)));
