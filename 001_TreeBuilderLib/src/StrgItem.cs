@@ -24,9 +24,9 @@ namespace TreeBuilderLib
                 if (string.IsNullOrEmpty(name))
                 {
                     //check is root case (ie C:\ , D:\ etc. on windows)
-                    string rootName = System.IO.Path.GetFullPath(Path);
-                    // Removing the separators from the root's full path leaves a name such as "C:"
-                    // as the name.
+                    string rootName = System.IO.Path.GetPathRoot(Path);
+                    // Removing the separators from the root leaves a name such as "C:", whatever
+                    // the current directory is.
                     name = rootName.Replace(System.IO.Path.DirectorySeparatorChar.ToString(), string.Empty);
                 }
 
