@@ -101,9 +101,7 @@ namespace TreeBuilderLib
 
             tb.BuildOneLevelTree(rootPath);
 
-            var buf = tbh.Xml;
-
-            lst = tp.Parse(buf).ToArray();
+            lst = tp.Parse(tbh.Xml).ToArray();
 
             // Throws if the built text produced no top-level items, since lst[0] is read
             // unconditionally.

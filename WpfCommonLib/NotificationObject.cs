@@ -25,8 +25,7 @@ namespace WpfCommonLib
 
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
         {
-            var propertyName = ExtractPropertyName<T>(propertyExpression);
-            RaisePropertyChanged(propertyName);
+            RaisePropertyChanged(ExtractPropertyName<T>(propertyExpression));
         }
 
         protected string ExtractPropertyName<T>(Expression<Func<T>> propertyExpression)

@@ -186,14 +186,13 @@ namespace WpfDirectoryTreeApp {
 
 
     private static Converter<StorageItem, StorageItemInTree> dlgtStorageItemConverter = (StorageItem item) => {
-      StorageItemInTree treeItem = new StorageItemInTree() {
+      return new StorageItemInTree() {
         Path = item.Path,
         IsFile = item.IsFile,
         IsOpenFolder = item.IsOpenFolder,
         LstSubItem = dlgtStorageItemsConverter(item.LstSubItem) as StorageItemInTree[],
         ImgSource = GetImageSource(item)
       };
-      return treeItem;
     };
 
 

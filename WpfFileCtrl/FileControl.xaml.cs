@@ -11,8 +11,6 @@ namespace WpfFileCtrl
     public FileControl()
     {
       InitializeComponent();
-      // vm is null when the DataContext is not a FileViewModel.
-      FileViewModel vm = DataContext as FileViewModel;
     }
   }
 }
